@@ -115,7 +115,7 @@ namespace Brironix.ERPAnalyser.Probe
                     case 4:
                         return "Bank Interface AR";
                     case 5:
-                        return "Bank Inteface Payroll";
+                        return "Bank Interface Payroll";
                 default:
                     return string.Empty;
             }
