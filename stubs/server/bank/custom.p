@@ -1,0 +1,2 @@
+/* Stand-in for a customer's own ERP program. */
+MESSAGE "Custom export".

@@ -1,0 +1,4 @@
+/* Stand-in for the ERP program of the Intrastat report. */
+DEFINE INPUT PARAMETER ipFile AS CHARACTER NO-UNDO.
+OUTPUT TO VALUE(ipFile).
+OUTPUT CLOSE.
