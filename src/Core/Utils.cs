@@ -1,3 +1,4 @@
+using System;
 using System.Data.Common;
 using System.Data.Linq;
 using System.IO;
@@ -11,7 +12,7 @@ namespace Brironix.ERPAnalyser.Core
         public static T RunProbeScript<T>(string name)
         {
             var scriptType = typeof(Utils).Assembly.GetTypes().Single(type => type.GetCustomAttribute<ProbeScriptAttribute>()?.Name == name);
-            var script = (ProbeScript<T>)System.Activator.CreateInstance(scriptType);
+            var script = (ProbeScript<T>)Activator.CreateInstance(scriptType);
             var environment = Settings.Current.CurrentEnvironment;
             using (var connection = DbProviderFactories.GetFactory(environment.ProviderName).CreateConnection())
             {
