@@ -42,7 +42,7 @@ namespace Brironix.ERPAnalyser.Tests
         }
 
         [Fact]
-        public void OnE10EachActiveInterfaceIsListedOncePerActivePayMethod()
+        public void OnE10EachActiveInterfaceIsListedOnce()
         {
             Settings.Current.CurrentEnvironment.IsE10 = true;
             Settings.Current.CurrentEnvironment.ServerDirectory = Path.Combine(root, "server");
@@ -53,12 +53,12 @@ namespace Brironix.ERPAnalyser.Tests
             var entries = RunProbe().Custom.ElectronicBankInterfaces;
             Console.SetError(stderr);
 
-            Assert.Equal(new[] { "EPIC01 SEPA Bank Interface AP", "EPIC01 SEPA Bank Interface AP", "EPIC01 Payroll Bank Interface Payroll",
+            Assert.Equal(new[] { "EPIC01 SEPA Bank Interface AP", "EPIC01 Payroll Bank Interface Payroll",
                 "EPIC02 Intrastat Intrastat Reporting", "EPIC02 Custom " }, entries.Select(entry => $"{entry.Company} {entry.InterfaceName} {entry.InterfaceType}"));
             Assert.Equal(3, entries[0].LinesOfCode);
             Assert.Equal(Path.Combine(root, "backup", "BankInterfaceSource", "bank", "sepa.p"), entries[0].Program.Path);
             Assert.Equal("a\n   \n\nb\n", File.ReadAllText(entries[0].Program.Path));
-            Assert.Null(entries[2].Program);
+            Assert.Null(entries[1].Program);
             Assert.Contains("Bank Interfaces: Payroll could not find file \"bank/payroll.p\".", errors.ToString());
         }
 
@@ -84,7 +84,7 @@ namespace Brironix.ERPAnalyser.Tests
             Program.Main();
             Console.SetOut(stdout);
 
-            Assert.Equal(new[] { "SEPA", "SEPA", "Payroll", "Intrastat", "Custom" },
+            Assert.Equal(new[] { "SEPA", "Payroll", "Intrastat", "Custom" },
                 XDocument.Parse(output.ToString()).Descendants("InterfaceName").Select(name => name.Value));
         }
     }

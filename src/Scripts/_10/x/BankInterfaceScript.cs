@@ -52,9 +52,10 @@ namespace Brironix.ERPAnalyser.Probe.Scripts._10.x
             var banks = Db.GetTable<TblEFTHead>().Where(eft => eft.IsSystem == false);
             var pays = Db.GetTable<TblPayMethod>().Where(pay => pay.InActive == false);
             // Joining on company plus UID keeps only interfaces used by at least one active pay
-            // method. An interface appears once for each active pay method that uses it.
+            // method. Each interface appears once, however many active pay methods use it.
             var results = banks.Join(pays, head => new { head.Company, head.EFTHeadUID }, pay => new { pay.Company, pay.EFTHeadUID }, (head, pay) => new { Head = head, Pay = pay })
                                .Select(result => result.Head)
+                               .Distinct()
                                .ToList()
                                .Select(bank => new EFTHead()
                                {
