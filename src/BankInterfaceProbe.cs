@@ -83,14 +83,22 @@ namespace Brironix.ERPAnalyser.Probe
 
             if (progFileFullName != null)
             {
-                // The copy keeps the program's relative path under the backup folder, so programs
-                // with the same name in different subfolders do not collide.
-                var sourceCodePath = Path.Combine(Settings.Current.BackupDataDirectory, "BankInterfaceSource", program);
-                Utils.CreateDirectoryFromFileName(sourceCodePath);
-                // Overwrites any copy left by an earlier run.
-                File.Copy(progFileFullName, sourceCodePath, true);
-                bankInterface.Program = FileAsset.CreateFileAsset(sourceCodePath, CloudFolderCategoryType.BankInterface, "");
-                bankInterface.LinesOfCode = progFileLineOfCode ?? 0;
+                try
+                {
+                    // The copy keeps the program's relative path under the backup folder, so programs
+                    // with the same name in different subfolders do not collide.
+                    var sourceCodePath = Path.Combine(Settings.Current.BackupDataDirectory, "BankInterfaceSource", program);
+                    Utils.CreateDirectoryFromFileName(sourceCodePath);
+                    // Overwrites any copy left by an earlier run.
+                    File.Copy(progFileFullName, sourceCodePath, true);
+                    bankInterface.Program = FileAsset.CreateFileAsset(sourceCodePath, CloudFolderCategoryType.BankInterface, "");
+                    bankInterface.LinesOfCode = progFileLineOfCode ?? 0;
+                }
+                catch (Exception ex)
+                {
+                    // A failed copy is logged too, so the entry is still listed, without its program.
+                    LogWarning($"{bankInterface.InterfaceName} process warning: {ex.Message}.", ex);
+                }
             }
             else
             {
