@@ -65,11 +65,10 @@ namespace Brironix.ERPAnalyser.Probe.Scripts._10.x
                                    Program = bank.Program,
                                    Description = bank.Description,
                                });
-            var bankData = new BankInterfaceData()
+            return new BankInterfaceData()
             {
                 EFTHeads = new System.Collections.Generic.List<EFTHead>(results)
             };
-            return bankData;
         }
     }
 
