@@ -57,7 +57,7 @@ namespace Brironix.ERPAnalyser.Probe
                     var filePath = Path.Combine(Settings.Current.CurrentEnvironment.ServerDirectory, program);
                     if (File.Exists(filePath))
                     {
-                        progFileFullName = Path.Combine(Settings.Current.CurrentEnvironment.ServerDirectory, program);
+                        progFileFullName = filePath;
                         // Only lines that are completely empty are skipped. Lines holding just
                         // whitespace still count.
                         progFileLineOfCode = File.ReadAllLines(progFileFullName).Where(line => !String.IsNullOrEmpty(line)).Count();
@@ -65,8 +65,7 @@ namespace Brironix.ERPAnalyser.Probe
                 }
                 else
                 {
-                    var progFilePath = (string)null;
-                    if (ProgressFile.GetFirstProgressFileFromProPath(Settings.Current.CurrentEnvironment.ProPath, program, out progFilePath))
+                    if (ProgressFile.GetFirstProgressFileFromProPath(Settings.Current.CurrentEnvironment.ProPath, program, out var progFilePath))
                     {
                         var progFile = new ProgressFile(progFilePath, Settings.Current.CurrentEnvironment.ProPath);
                         progFileFullName = progFile.FullName;
